@@ -1,0 +1,8 @@
+using UnityEngine;
+using System.Xml.Serialization;
+/// <summary>
+/// Declares no members, so attaching it adds no behaviour.
+/// </summary>
+public class ReadFile : MonoBehaviour {
+	
+}
