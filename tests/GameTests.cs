@@ -57,8 +57,9 @@ public class GameTests : IDisposable
 		Assert.Equal(2, Word_Generate.WG.ButtonCounting);
 		Assert.Contains("Letter2 image RGBA(1.000, 1.000, 1.000, 0.500)\n  Letter text \"A\" RGBA(1.000", Screen(game));
 		game.Do("release 1");
-		Assert.DoesNotContain("0.500", Screen(game));
-		Assert.DoesNotContain("Letter text \"A\" RGBA(1.000", Screen(game));
+		string screen = Screen(game);
+		Assert.DoesNotContain("0.500", screen);
+		Assert.DoesNotContain("Letter text \"A\" RGBA(1.000", screen);
 		Assert.Equal(0, PlayerPrefSetting.GetCount(4));
 		Start("GAME", DragGame);
 		Start("GAME", DragGame);
