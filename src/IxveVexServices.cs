@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class IxveVexServices : MonoBehaviour
@@ -28,6 +29,7 @@ public class IxveVexServices : MonoBehaviour
 
     public string lboard = "sd";
     public int scoreMe = 1;
+    List<string> achieveMe = new List<string>();
 
     void Awake()
     {
@@ -85,7 +87,7 @@ public class IxveVexServices : MonoBehaviour
             scoreMe = S_score;
 
             UM_GameServiceManager.Instance.Connect();
-
+            return;
 
         }
 
@@ -99,7 +101,11 @@ public class IxveVexServices : MonoBehaviour
     {
         if (UM_GameServiceManager.Instance.IsConnected)
             UM_GameServiceManager.Instance.UnlockAchievement(achive);
-        
+        else
+        {
+            achieveMe.Add(achive);
+            UM_GameServiceManager.Instance.Connect();
+        }
 
     }
 
@@ -111,6 +117,9 @@ public class IxveVexServices : MonoBehaviour
             callMeafterLogin = false;
             UM_GameServiceManager.Instance.SubmitScore(lboard, scoreMe);
         }
+        foreach (string achive in achieveMe)
+            UM_GameServiceManager.Instance.UnlockAchievement(achive);
+        achieveMe.Clear();
 
         UM_ExampleStatusBar.text = "Connected";
 
@@ -119,5 +128,11 @@ public class IxveVexServices : MonoBehaviour
     void OnPlayerDisconnected()
     {
         UM_ExampleStatusBar.text = "Disconnected";
+    }
+
+    void OnDestroy()
+    {
+        UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+        UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
     }
 }

@@ -64,6 +64,7 @@ public class MoreGameDataController : MonoBehaviour
             WWW www = new WWW(link[0]);
             yield return www;
             Texture2D mTex = www.texture;
+            imgSprite = null;
             if (mTex != null)
             {
                 imgSprite = Sprite.Create(mTex, new Rect(0, 0, 300, 300),

@@ -141,19 +141,20 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void GameServices_SignInOnDemandAndSendAScoreGivenWhileSignedOut()
+	public void GameServices_SignInOnDemandAndSendWhatWasGivenWhileSignedOut()
 	{
 		Program game = Start("GAME", "achievements");
 		Assert.DoesNotContain("Achievements:", output.ToString());
 		game.Do("achievements");
 		Assert.Contains("Achievements: \n", output.ToString());
-		game = Start("GAME", DragGame);
-		IxveVexServices.instance.unlockAchievement("ACHIEVEMENT_TEST");
+		game = Start("GAME");
 		IxveVexServices.instance.submitScore("LEADERBOARD_FIVE_WORD_ID", 7);
-		game.Do("achievements");
 		game.Do("leaderboards");
 		Assert.Contains("Status: Connected", output.ToString());
-		Assert.EndsWith("Achievements: \nLeaderboard LEADERBOARD_FIVE_WORD_ID: 7\n", output.ToString());
+		Assert.EndsWith("Leaderboard LEADERBOARD_FIVE_WORD_ID: 7\n", output.ToString());
+		PlayerPrefs.SetInt("FourWord", 4);
+		Start("GAME", DragGame).Do("achievements");
+		Assert.EndsWith("Achievements: ACHIEVEMENT_FOUR_WORD_5_ID\n", output.ToString());
 	}
 
 	[Fact]
