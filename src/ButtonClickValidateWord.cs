@@ -35,7 +35,7 @@ public class ButtonClickValidateWord : MonoBehaviour
 		
 			Word_Generate.WG.ButtonCounting++;
 
-			string perBtnChar=gameObject.transform.GetChild(0).GetComponent<Text>().text.ToString();
+			string perBtnChar=gameObject.transform.GetChild(0).GetComponent<Text>().text;
 			Word_Generate.WG.AddButtonTextToString(perBtnChar);
 		}
 	}
@@ -54,7 +54,7 @@ public class ButtonClickValidateWord : MonoBehaviour
 
 		Word_Generate.WG.ButtonCounting++;
 
-		string perBtnChar=gameObject.transform.GetChild(0).GetComponent<Text>().text.ToString();
+		string perBtnChar=gameObject.transform.GetChild(0).GetComponent<Text>().text;
 		Word_Generate.WG.dummy_AddButtonTextToString(perBtnChar);
 	}
 

@@ -54,7 +54,7 @@ public class MoreGameApi : MonoBehaviour
             if (www.isDone)
             {
                 Debug.Log("WEB service");
-                data = www.text.ToString().Split('#');
+                data = www.text.Split('#');
                 AppDetails = new List<Details>();
 
                 int count = 0;

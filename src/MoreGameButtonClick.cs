@@ -10,7 +10,7 @@ public class MoreGameButtonClick : MonoBehaviour
         if (PackageName != null)
         {
             Application.OpenURL(PackageName.Split('~')[0]);
-            Debug.Log(PackageName.Split('~')[1]+"");
+            Debug.Log(PackageName.Split('~')[1]);
             Client.SendScreenHit("MoreGame->" + PackageName.Split('~')[1]);
         }
     }

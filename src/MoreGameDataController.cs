@@ -41,8 +41,8 @@ public class MoreGameDataController : MonoBehaviour
                     GameObject tempObj = Instantiate(GamePrefab);
                     tempObj.transform.SetParent(parent.transform);
                     tempObj.transform.localScale = Vector3.one;
-                    string[] link = { MoreGameApi.Instance.AppDetails[i].imageLink.ToString(), MoreGameApi.Instance.AppDetails[i].No.ToString(), MoreGameApi.Instance.AppDetails[i].Name.ToString(), MoreGameApi.Instance.AppDetails[i].PackageName.ToString() };
-                    StartCoroutine("DownloadImage", (object)link);
+                    string[] link = { MoreGameApi.Instance.AppDetails[i].imageLink, MoreGameApi.Instance.AppDetails[i].No.ToString(), MoreGameApi.Instance.AppDetails[i].Name, MoreGameApi.Instance.AppDetails[i].PackageName };
+                    StartCoroutine("DownloadImage", link);
                 }
             }
         }
@@ -50,14 +50,14 @@ public class MoreGameDataController : MonoBehaviour
 
     IEnumerator DownloadImage(string[] link)
     {
-        if (File.Exists(Path.Combine(DataPath, int.Parse(link[1]) + "" + ".png")))
+        if (File.Exists(Path.Combine(DataPath, link[1] + ".png")))
         {
             string path = Path.Combine(DataPath, link[1] + ".png");
             var bytesRead = File.ReadAllBytes(path);
             Texture2D myTexture = new Texture2D(300, 300);
             myTexture.LoadImage(bytesRead);
             imgSprite = Sprite.Create(myTexture, new Rect(0, 0, 300, 300),
-                new Vector2((300) / 2, (300) / 2));
+                new Vector2(300 / 2, 300 / 2));
         }
         else
         {
@@ -68,16 +68,16 @@ public class MoreGameDataController : MonoBehaviour
             if (mTex != null)
             {
                 imgSprite = Sprite.Create(mTex, new Rect(0, 0, 300, 300),
-                    new Vector2((300) / 2, (300) / 2));
+                    new Vector2(300 / 2, 300 / 2));
                 byte[] bytes = mTex.EncodeToPNG();
-                string path = Path.Combine(DataPath, int.Parse(link[1]) + "" + ".png");
+                string path = Path.Combine(DataPath, link[1] + ".png");
                 File.WriteAllBytes(path, bytes);
             }
             www.Dispose();
         }
         parent.transform.GetChild(int.Parse(link[1])).GetChild(0).gameObject.GetComponent<Image>().sprite = imgSprite;
-        parent.transform.GetChild(int.Parse(link[1])).GetChild(1).gameObject.GetComponent<Text>().text = link[2] + "";
-        parent.transform.GetChild(int.Parse(link[1])).gameObject.GetComponent<MoreGameButtonClick>().PackageName = link[3] + "" + "~" + link[2] +"";
+        parent.transform.GetChild(int.Parse(link[1])).GetChild(1).gameObject.GetComponent<Text>().text = link[2];
+        parent.transform.GetChild(int.Parse(link[1])).gameObject.GetComponent<MoreGameButtonClick>().PackageName = link[3] + "~" + link[2];
     }
     public void Close()
     {

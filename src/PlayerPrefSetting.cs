@@ -75,14 +75,14 @@ public class PlayerPrefSetting : MonoBehaviour {
 			{
 				
 				
-				SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore ("LEADERBOARD_FIVE_WORD_ID", (long)PlayerPrefs.GetInt ("FiveWord"));	 
+				SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore ("LEADERBOARD_FIVE_WORD_ID", PlayerPrefs.GetInt ("FiveWord"));	 
 				Unlocking_5_Achivement ();
 			}
 		} else if (gameMode == 6) {
 			PlayerPrefs.SetInt ("SixWord",PlayerPrefs.GetInt ("SixWord")+1);
 			if( PlayerPrefs.GetInt ("SixWord")<1001)
 			{
-				SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore ("LEADERBOARD_SIX_WORD_ID", (long)PlayerPrefs.GetInt ("SixWord"));
+				SA_Singleton<UM_GameServiceManager>.Instance.SubmitScore ("LEADERBOARD_SIX_WORD_ID", PlayerPrefs.GetInt ("SixWord"));
 				Unlocking_6_Achivement ();
 			}
 		}

@@ -50,7 +50,7 @@ public class VT_FB : MonoBehaviour
 		{
 		} else if (!string.IsNullOrEmpty (result.RawResult)) 
 		{
-			Debug.Log(""+"Login Success");
+			Debug.Log("Login Success");
 		}
 		else 
 		{
