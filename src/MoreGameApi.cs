@@ -58,9 +58,9 @@ public class MoreGameApi : MonoBehaviour
                 AppDetails = new List<Details>();
 
                 int count = 0;
-                foreach (var VARIABLE in data)
+                foreach (var entry in data)
                 {
-                    string[] InnerData = VARIABLE.Split('|');
+                    string[] InnerData = entry.Split('|');
                     Details obj = new Details(count, InnerData[0].Trim(), InnerData[1].Trim(), InnerData[2].Trim());
                     AppDetails.Add(obj);
                     count++;

@@ -20,8 +20,8 @@ public class Particalcontrol : MonoBehaviour {
 			Ray toMousePos = Camera.main.ScreenPointToRay (Input.mousePosition);
 			// A point 10 units along the camera ray keeps the effect at a fixed depth in front of
 			// the camera.
-			Vector3 dirFinal = toMousePos.GetPoint (10);
-			InputPartical.transform.position = dirFinal;
+			Vector3 pointOnRay = toMousePos.GetPoint (10);
+			InputPartical.transform.position = pointOnRay;
 
 			// Starts only on the press frame of an active drag and stops once the drag ends.
 			if (Input.GetMouseButtonDown(0)&& Word_Generate.WG.Starting) {
