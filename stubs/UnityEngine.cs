@@ -193,7 +193,7 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteAll() { Values.Clear(); File.Delete(file); }
+		public static void DeleteAll() { Values.Clear(); if (File.Exists(file)) File.Delete(file); }
 		public static int GetInt(string key, int defaultValue = 0) { return int.TryParse(Get(key), out int value) ? value : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static float GetFloat(string key, float defaultValue = 0) { return float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out float value) ? value : defaultValue; }
